@@ -140,7 +140,7 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            List<MonoBehaviour> behaviours = scene.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            List<MonoBehaviour> behaviours = scene.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
             List<MonoBehaviour> fresh = behaviours.FindAll(started.Add);
             fresh.ForEach(b => b.Call("Awake"));
             fresh.ForEach(b => b.Call("Start"));
